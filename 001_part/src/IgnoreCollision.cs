@@ -1,0 +1,12 @@
+using System;
+
+using UnityEngine;
+[Serializable]
+public class IgnoreCollision : UnityEngine.MonoBehaviour
+{
+  public UnityEngine.GameObject wheel;
+  public virtual void Start() => Physics.IgnoreCollision((Collider)wheel.collider, (Collider)collider, (bool)true);
+  public virtual void Main()
+  {
+  }
+}
