@@ -13,14 +13,13 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args) { }
 
-        public T Get<T>(string fieldName) => (T)fields[fieldName];
+        public T Get<T>(string fieldName) => (T)(fieldName == "navigationHidden" ? navigationHidden : fields[fieldName]);
 
         public void Call(string methodName, params object[] args) => Call<AndroidJavaObject>(methodName, args);
 
         public T Call<T>(string methodName, params object[] args)
         {
             var answer = new AndroidJavaObject(methodName);
-            if (methodName == "getConfiguration") answer.fields["navigationHidden"] = navigationHidden;
             if (methodName == "getMetrics")
             {
                 var metrics = ((AndroidJavaObject)args[0]).fields;
