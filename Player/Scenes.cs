@@ -152,6 +152,7 @@ public static class Scenes
         return true;
     }
 
+    // Moves a finger over the frames and lifts it; as with a person's touch, a frame without one follows.
     public static void Drag(float x1, float y1, float x2, float y2, int steps = 10)
     {
         for (int i = 0; i < steps; i++)
@@ -161,7 +162,7 @@ public static class Scenes
             Engine.Frame();
         }
         Input.touches = new Touch[0];
-        Engine.Frame();
+        Frames(2);
     }
 
     // The active elements with their text or colour, and their marker children.

@@ -483,6 +483,7 @@ public class StartGUI : MonoBehaviour {
 							tempColor.a =tempAlpha;
 							GameObject.Find("Loading").guiTexture.color =tempColor;
 							Application.LoadLevel(1);
+							return;
 						}
 						if (child.gameObject.guiTexture.HitTest(t2) 
 						&& child.transform.FindChild("Lock(Clone)"))						

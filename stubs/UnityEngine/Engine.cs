@@ -162,7 +162,7 @@ namespace UnityEngine
             Console.WriteLine("Error: " + message);
         }
 
-        public static void LogException(Exception exception) => LogError(exception.GetType().Name + ": " + exception.Message);
+        public static void LogException(Exception exception) => LogError(exception.ToString());
     }
 
     // Held in memory for the run.
