@@ -16,7 +16,7 @@ using Xunit;
 public abstract class EngineTest
 {
     protected static readonly string www = Directory.CreateTempSubdirectory("www").FullName;
-    protected StringWriter output;
+    protected static StringWriter output;
 
     static EngineTest()
     {
@@ -34,7 +34,7 @@ public abstract class EngineTest
         foreach (string file in Directory.GetFiles(www)) File.Delete(file);
     }
 
-    protected void Reset()
+    protected static void Reset()
     {
         Engine.Reset();
         Console.SetOut(output = new StringWriter());

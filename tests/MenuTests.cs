@@ -163,14 +163,19 @@ public class MenuTests : EngineTest
         Assert.Equal((1, .6f, 9f, 0f, 0f), (PlayerPrefs.GetInt("BPos"), GameObject.Find("Arrows").transform.position.x, follow.x, follow.y, follow.z));
     }
 
-    [Fact]
-    public void Level31OpensWithTheRightCode()
+    static void OpenSecondPageWithLevel31Open()
     {
         Reset();
         for (int n = 1; n <= 30; n++) PlayerPrefs.SetInt("Level" + n + "Medal", 1);
         StartMenu();
         Tap("StartGame", "Free");
         GameObject.Find("Sliders").transform.position = new Vector3(-.75f, 0, 0);
+    }
+
+    [Fact]
+    public void Level31OpensWithTheRightCode()
+    {
+        OpenSecondPageWithLevel31Open();
         Tap("Level31");
         Assert.Equal(1, PlayerPrefs.GetInt("Unlock31"));
         Tap("Get Code");
@@ -189,11 +194,7 @@ public class MenuTests : EngineTest
     [Fact]
     public void Level31PromptClosesOnCancelAndAtTheNextStart()
     {
-        Reset();
-        for (int n = 1; n <= 30; n++) PlayerPrefs.SetInt("Level" + n + "Medal", 1);
-        StartMenu();
-        Tap("StartGame", "Free");
-        GameObject.Find("Sliders").transform.position = new Vector3(-.75f, 0, 0);
+        OpenSecondPageWithLevel31Open();
         Tap("Level31", "Cancel");
         Assert.Equal((0, null), (PlayerPrefs.GetInt("Unlock31"), GameObject.Find("Get Code")));
         Tap("Level31");
