@@ -171,7 +171,8 @@ public static class Scenes
         foreach (GUIElement e in UnityEngine.Object.FindObjectsOfType(typeof(GUIElement)).Where(e => !e.name.EndsWith("(Clone)")))
         {
             var p = e.transform.position;
-            string look = e is GUIText t ? "\"" + t.text + "\"" : ((GUITexture)e).color + (((GUITexture)e).texture ? " " + ((GUITexture)e).texture.name : "");
+            var texture = e as GUITexture;
+            string look = e is GUIText t ? "\"" + t.text + "\"" : texture.color + (texture.texture ? " " + texture.texture.name : "");
             string markers = string.Join(" ", e.transform.Cast<Transform>().Select(c => c.name).Where(n => n.EndsWith("(Clone)")));
             Console.WriteLine($"{e.name} at ({p.x:F2}, {p.y:F2}) {look} {markers}".TrimEnd());
         }
