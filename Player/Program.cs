@@ -4,7 +4,8 @@ using System.Linq;
 using UnityEngine;
 
 Scenes.Menu();
-Scenes.Frames(5);
+// The menu takes touches after half a second.
+Scenes.Frames(30);
 Console.WriteLine("Commands: tap NAME, drag X1 Y1 X2 Y2, key NAME, type TEXT, moga on|pro|off, wait N, show, quit");
 string line;
 while ((line = Console.ReadLine()) != null)

@@ -50,7 +50,7 @@ public abstract class EngineTest
     protected static void StartMenu()
     {
         Scenes.Menu();
-        Frames(3);
+        Frames(30);
     }
 
     protected static void Tap(params string[] names)

@@ -30,7 +30,7 @@ public class StartGUI : MonoBehaviour {
 
 	/// <summary>
 	/// Runs as a coroutine. Touch handling is held off until smallDelay is set, so a touch still
-	/// down from the previous scene does not count as a tap on the first frame.
+	/// down from the previous scene does not count as a tap in the first half second.
 	/// </summary>
 	public virtual IEnumerator  Start (){
 		h=Screen.height;
@@ -43,7 +43,7 @@ public class StartGUI : MonoBehaviour {
 		// A code prompt left open (value 1) is closed on start, while the unlocked state (30)
 		// stays.
 		if (PlayerPrefs.GetInt("Unlock31")==1) PlayerPrefs.SetInt("Unlock31",0);
-		yield return 0.5f;
+		yield return new WaitForSeconds(0.5f);
 		smallDelay=true;
 		// HideZ must be 1 or 2 for the options toggle to flip it; an absent key reads as 0 and
 		// would leave the HB3 button stuck, so it defaults to 1.
