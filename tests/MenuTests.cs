@@ -179,7 +179,8 @@ public class MenuTests : EngineTest
         Tap("Level31");
         Assert.Equal(1, PlayerPrefs.GetInt("Unlock31"));
         Tap("Get Code");
-        Assert.Contains("OpenURL http://social.example/bikegame", output.ToString());
+        Frames(5);
+        Assert.Single(output.ToString().Split('\n'), l => l == "OpenURL http://social.example/bikegame");
         Tap("Enter Code");
         Type("Gnar3");
         Assert.Equal(1, PlayerPrefs.GetInt("Unlock31"));

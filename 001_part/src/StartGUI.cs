@@ -57,7 +57,7 @@ public class StartGUI : MonoBehaviour {
 		if (smallDelay)TouchDetect();		
 		if (PlayerPrefs.GetInt("Unlock31")==1){
 			TouchDetect();
-			DoGUIU31();
+			if (Input.GetMouseButtonDown(0) || Input2.mBPress) DoGUIU31();
 		}
 		else	
 		if (touchTap || xperiaTap || Input2.mBPress && Menu ==5){
