@@ -37,12 +37,15 @@ public class DownloadTests : EngineTest
     }
 
     [Fact]
-    public void DownloadScoresWithoutASaveSaysSoAndKeepsWaiting()
+    public void DownloadScoresWithoutASaveSaysSoAndCanTryAgain()
     {
         StartMenu();
         Tap("Options", "Download Scores");
-        Assert.Equal(("Downloading...", "Please wait"), (Text("Scores Text1"), Text("Scores Text2")));
+        Assert.Equal(("Download Scores", "Failed, try again"), (Text("Scores Text1"), Text("Scores Text2")));
         Assert.Contains("There was an error getting the Levels: 404 Not Found", output.ToString());
+        Serve(SystemInfo.deviceUniqueIdentifier + ".txt", "i/Level1Medal/3?");
+        Tap("Download Scores");
+        Assert.Equal(("Downloaded", 3), (Text("Scores Text1"), PlayerPrefs.GetInt("Level1Medal")));
     }
 
     [Fact]

@@ -37,6 +37,8 @@ public class DownloadScores : UnityEngine.MonoBehaviour
     if (!String.IsNullOrEmpty(hs_get.error))
     {
       print("There was an error getting the Levels: " + hs_get.error);
+      gui1.text = "Download Scores";
+      gui2.text = "Failed, try again";
     }
     else
     {
