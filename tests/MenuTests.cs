@@ -212,7 +212,7 @@ public class MenuTests : EngineTest
         Assert.Equal((1, null), (Gui.Menu, GameObject.Find("UnlockA")));
         Tap("Level02", "UnlockA");
         Assert.Contains("did not go through", output.ToString());
-        Assert.Equal((1, "Lock(Clone) Lock(Clone)"), (Gui.Menu, Markers("Level02")));
+        Assert.Equal((1, "Lock(Clone)"), (Gui.Menu, Markers("Level02")));
         Tap("Back");
         Assert.StartsWith("Lock(Clone)", Markers("ExpertMode"));
 

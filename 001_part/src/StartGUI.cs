@@ -509,7 +509,7 @@ public class StartGUI : MonoBehaviour {
 	}
 	/// <summary>
 	/// Shows menu m by activating everything under "Menus" and then hiding the rest. Markers are
-	/// instantiated anew on each call.
+	/// destroyed and instantiated anew on each call.
 	/// </summary>
 	public virtual void  SetGUIMenu ( int m  ){
 		xperiaTap=false;
@@ -523,6 +523,7 @@ public class StartGUI : MonoBehaviour {
 			GameObject.Find ("Menu4").SetActiveRecursively(false);
 			GameObject.Find ("Menu6").SetActiveRecursively(false);
 			Transform parent = GameObject.Find ("ExpertMode").transform;		
+			if (parent.FindChild("Lock(Clone)")) Destroy(parent.FindChild("Lock(Clone)").gameObject);
 			// Expert mode stays locked unless the SoundX pref holds the unlock-all value or level
 			// 20 has a medal.
 			if (EncryptedPlayerPrefs.GetInt("SoundX",24315)!=72154 && PlayerPrefs.GetInt("Level20Medal")==0){
@@ -542,6 +543,7 @@ public class StartGUI : MonoBehaviour {
 			for (int i = 0;i<sliderNumber; i++){
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
 					string t1 = ((Object)child).name;									
+					foreach (Transform marker  in child) if (((Object)marker).name.EndsWith("(Clone)")) Destroy(marker.gameObject);
 						int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
 						int medalLevel =PlayerPrefs.GetInt("Level"+levelNum.ToString()+"Medal");			
 						// Medal values 1 to 3 choose the prefab. Any other positive value leaves
@@ -667,6 +669,7 @@ public class StartGUI : MonoBehaviour {
 			for (int i = 0;i<sliderNumberPro; i++){								
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {					
 					string t1 = ((Object)child).name;
+					foreach (Transform marker  in child) if (((Object)marker).name.EndsWith("(Clone)")) Destroy(marker.gameObject);
 					int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
 					int medalLevel =PlayerPrefs.GetInt("ProLevel"+levelNum.ToString()+"Medal");					
 					if (medalLevel>0) {
