@@ -120,18 +120,18 @@ public class StartGUI : MonoBehaviour {
 		// is measured from there rather than adding up per frame.
 		if (touchDown){
 			slidePos= GameObject.Find("Sliders").transform.position.x;			
-			lfPosx = (int)Input.GetTouch(0).position.x;
+			lfPosx = (int)Input.mousePosition.x;
 			lfTime = Time.time;		
 		}
 		if (touchDown2 && !touchDown){
 			lfPosx2 = lfPosx;
 			lfTime2 = lfTime;		
-			lfPosx = (int)Input.GetTouch(0).position.x;
+			lfPosx = (int)Input.mousePosition.x;
 			lfTime = Time.time;	
 			
 			// Drag distance as a fraction of screen width; for example, a 240 px drag on a 480 px
 			// screen moves the slider 0.5 units.
-			moveDistance = (((touchPos.x-Input.GetTouch(0).position.x))/w);
+			moveDistance = (((touchPos.x-Input.mousePosition.x))/w);
 			
 			targX = slidePos-moveDistance;
 			targPos = GameObject.Find("Sliders").transform.position;
