@@ -42,7 +42,7 @@ public class DownloadMenuRating : UnityEngine.MonoBehaviour
         guiText.text = float.Parse(((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).levelRatings[levelIndex]).ToString("F2");
         this.levelSet = true;
       }
-      else if (((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).levelRatings[currentNum] == "N")
+      else if (((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).levelRatings[levelIndex] == "N")
       {
         guiText.text = "";
       }

@@ -62,7 +62,7 @@ public class DownloadMenuText : UnityEngine.MonoBehaviour
           this.levelSet = false;
         }
       }
-      else if (((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).levelNames[currentNum] == "N")
+      else if (((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).levelNames[levelIndex] == "N")
       {
         guiText.text = "";
       }
