@@ -38,7 +38,6 @@ public abstract class EngineTest
     {
         Engine.Reset();
         Console.SetOut(output = new StringWriter());
-        OpenFeintController.levelMapping.Clear();
         typeof(Xperia).GetField("created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         (Screen.width, Screen.height, Screen.dpi) = (800, 480, 240);
     }

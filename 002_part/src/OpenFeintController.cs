@@ -19,6 +19,7 @@ public class OpenFeintController : MonoBehaviour {
 	/// unknown key throws KeyNotFoundException.
 	/// </summary>
 	void Start () {
+		levelMapping.Clear();
 		levelMapping.Add ("Level 1", "3wC");
 		levelMapping.Add ("Level 2", "3Qt");
 		levelMapping.Add ("Level 3", "3Qg");
