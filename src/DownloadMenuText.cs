@@ -69,13 +69,13 @@ public class DownloadMenuText : UnityEngine.MonoBehaviour
     }
 
     TouchDetect();
-    if (this.levelSet && this.touchUp && guiText.HitTest((Vector3)touchLPos))
+    if (this.levelSet && this.touchUp && guiText.HitTest(touchLPos))
     {
       UnityEngine.Debug.Log("Sending Level " + guiText.text);
       ((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).StartCoroutine_Auto(((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).setLevelDetails(guiText.text, currentNum));
     }
 
-    if (this.levelSet && ((XperiaDownloadMenu)UnityEngine.GameObject.Find("XperiaHighlighter").GetComponent(typeof(XperiaDownloadMenu))).xTap && guiText.HitTest((Vector3)((XperiaDownloadMenu)UnityEngine.GameObject.Find("XperiaHighlighter").GetComponent(typeof(XperiaDownloadMenu))).xPos))
+    if (this.levelSet && ((XperiaDownloadMenu)UnityEngine.GameObject.Find("XperiaHighlighter").GetComponent(typeof(XperiaDownloadMenu))).xTap && guiText.HitTest(((XperiaDownloadMenu)UnityEngine.GameObject.Find("XperiaHighlighter").GetComponent(typeof(XperiaDownloadMenu))).xPos))
     {
       UnityEngine.Debug.Log("Sending Level " + guiText.text);
       ((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).StartCoroutine_Auto(((LevelSharer)UnityEngine.Camera.main.GetComponent(typeof(LevelSharer))).setLevelDetails(guiText.text, currentNum));
@@ -116,12 +116,12 @@ public class DownloadMenuText : UnityEngine.MonoBehaviour
         this.touchDown2 = true;
       }
 
-      this.touchLPos = (Vector2)UnityEngine.Input.mousePosition;
+      this.touchLPos = UnityEngine.Input.mousePosition;
     }
 
     if (this.touchDown)
     {
-      this.touchPos = (Vector2)UnityEngine.Input.mousePosition;
+      this.touchPos = UnityEngine.Input.mousePosition;
       this.touchTime = UnityEngine.Time.time;
     }
 

@@ -7,7 +7,7 @@ public class GuiEditor : UnityEngine.MonoBehaviour
   public UnityEngine.GUIText gui;
   public UnityEngine.GameObject BW;
   public UnityEngine.GameObject Bs;
-  public int ranint = (int)22;
+  public int ranint = 22;
   private float x1;
   private float x2;
   private float y1;

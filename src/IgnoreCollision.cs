@@ -5,7 +5,7 @@ using UnityEngine;
 public class IgnoreCollision : UnityEngine.MonoBehaviour
 {
   public UnityEngine.GameObject wheel;
-  public virtual void Start() => Physics.IgnoreCollision((Collider)wheel.collider, (Collider)collider, (bool)true);
+  public virtual void Start() => Physics.IgnoreCollision(wheel.collider, collider, true);
   public virtual void Main()
   {
   }

@@ -10,7 +10,7 @@ public class LetterChange : UnityEngine.MonoBehaviour
   {
     if (Input2.isMogaActive())
     {
-      guiTexture.texture = (Texture)letter;
+      guiTexture.texture = letter;
     }
   }
 

@@ -10,7 +10,7 @@ public class LetterChange1 : UnityEngine.MonoBehaviour
   {
     if (Input2.isMogaActive() && Input2.isMogaPro())
     {
-      guiTexture.texture = (Texture)letter;
+      guiTexture.texture = letter;
     }
   }
 

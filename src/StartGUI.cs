@@ -66,9 +66,9 @@ public class StartGUI : MonoBehaviour {
 		}
 		else		
 		if (Input.GetKeyDown("joystick button 3") || Input2.mBPress)
-			if (((StartGUI)GetComponent(typeof(StartGUI))).Menu==0)
+			if (Menu==0)
 				Application.Quit();
-			else ((StartGUI)GetComponent(typeof(StartGUI))).SetGUIMenu(0);
+			else SetGUIMenu(0);
 		// Sliders scroll only on the free and pro level screens.
 		if (Menu ==1 || Menu == 6)SlideMenu();
 	}
@@ -257,7 +257,7 @@ public class StartGUI : MonoBehaviour {
 				// ignored.
 				if (GameObject.Find ("Loading").guiTexture.color.a!=1) {
 					foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-						string t1 = ((Object)child).name;
+						string t1 = child.name;
 						if (child.gameObject.guiTexture.HitTest(t2) && !child.transform.FindChild("Lock(Clone)")){
 							// Level children must end in a two-digit number, since the last two
 							// characters of the name are parsed as the level.
@@ -288,7 +288,7 @@ public class StartGUI : MonoBehaviour {
 				SetGUIMenu(0);		
 			else 
 			foreach (Transform child  in GameObject.Find("Slider1").transform) {
-				string t1 = ((Object)child).name;
+				string t1 = child.name;
 				if (child.gameObject.guiTexture.HitTest(t2)){
 					int levelNum = int.Parse(t1.Substring(t1.Length-2,2));
 					PlayerPrefs.SetInt("BLevel",levelNum);
@@ -472,7 +472,7 @@ public class StartGUI : MonoBehaviour {
 			else {
 				for (int i = 0;i<sliderNumber; i++){
 					foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-						string t1 = ((Object)child).name;
+						string t1 = child.name;
 						if (child.gameObject.guiTexture.HitTest(t2) && !child.transform.FindChild("Lock(Clone)")){
 							int levelNum = int.Parse(t1.Substring(t1.Length-2,2));							
 							PlayerPrefs.SetInt("PLevel",levelNum);		
@@ -542,8 +542,8 @@ public class StartGUI : MonoBehaviour {
 			bool locked = false;
 			for (int i = 0;i<sliderNumber; i++){
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-					string t1 = ((Object)child).name;									
-					foreach (Transform marker  in child) if (((Object)marker).name.EndsWith("(Clone)")) Destroy(marker.gameObject);
+					string t1 = child.name;									
+					foreach (Transform marker  in child) if (marker.name.EndsWith("(Clone)")) Destroy(marker.gameObject);
 						int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
 						int medalLevel =PlayerPrefs.GetInt("Level"+levelNum.ToString()+"Medal");			
 						// Medal values 1 to 3 choose the prefab. Any other positive value leaves
@@ -668,8 +668,8 @@ public class StartGUI : MonoBehaviour {
 			// the medal keys prefixed "Pro".
 			for (int i = 0;i<sliderNumberPro; i++){								
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {					
-					string t1 = ((Object)child).name;
-					foreach (Transform marker  in child) if (((Object)marker).name.EndsWith("(Clone)")) Destroy(marker.gameObject);
+					string t1 = child.name;
+					foreach (Transform marker  in child) if (marker.name.EndsWith("(Clone)")) Destroy(marker.gameObject);
 					int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
 					int medalLevel =PlayerPrefs.GetInt("ProLevel"+levelNum.ToString()+"Medal");					
 					if (medalLevel>0) {
