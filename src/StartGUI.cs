@@ -112,7 +112,6 @@ public class StartGUI : MonoBehaviour {
 	/// </summary>
 	public virtual void  SlideMenu (){
 		
-		int lr=0;	
 		float moveDistance;
         Vector3 targPos;
 		float targX;
@@ -188,8 +187,8 @@ public class StartGUI : MonoBehaviour {
 			
 			// For an int, these tests are true only when the value is already 0, so in practice
 			// they never fire; the coast ends through truncation above.
-			if ((scrollVelocity>0.001f==false)&&(scrollVelocity>0))scrollVelocity =lr;
-			if ((scrollVelocity<-0.001f==false)&&(scrollVelocity<0))scrollVelocity =lr;
+			if ((scrollVelocity>0.001f==false)&&(scrollVelocity>0))scrollVelocity =0;
+			if ((scrollVelocity<-0.001f==false)&&(scrollVelocity<0))scrollVelocity =0;
 		}
 	}
 	
@@ -215,9 +214,8 @@ public class StartGUI : MonoBehaviour {
 					PlayerPrefs.SetInt("PLevel",1);
 					PlayerPrefs.SetInt("Mode",4);
 					GameObject.Find ("Menu0").SetActiveRecursively(false);
-					float tempAlpha=1;					
 					Color tempColor = GameObject.Find("Loading").guiTexture.color;
-					tempColor.a =tempAlpha;
+					tempColor.a = 1;
 					GameObject.Find("Loading").guiTexture.color =tempColor;
 					Application.LoadLevel(1);
 				}else LevelLocked(21);
@@ -233,13 +231,11 @@ public class StartGUI : MonoBehaviour {
 				PlayerPrefs.SetInt("Mode", 3);
 				GameObject.Find ("Menu0").SetActiveRecursively(false);
 				GameObject.Find ("Loading").guiTexture.texture = Loading;
-				float tempx=0.4f;
 				Vector3 tempVector3 = GameObject.Find ("Loading").guiTexture.transform.localScale;
-				tempVector3.x = tempx;
+				tempVector3.x = 0.4f;
 				GameObject.Find ("Loading").guiTexture.transform.localScale = tempVector3;
-				float tempAlpha=0.5f;
 				Color tempColor = GameObject.Find("Loading").guiTexture.color;
-				tempColor.a = tempAlpha;
+				tempColor.a = 0.5f;
 				GameObject.Find("Loading").guiTexture.color =tempColor;							
 				Application.LoadLevel(1);
 			}	
@@ -268,9 +264,8 @@ public class StartGUI : MonoBehaviour {
 							if (PlayerPrefs.GetInt("PLevel")==31 && PlayerPrefs.GetInt("Unlock31")==30 ||PlayerPrefs.GetInt("PLevel")!=31) {
 								PlayerPrefs.SetInt("Mode",1);
 								GameObject.Find ("Menu1").SetActiveRecursively(false);
-								float tempAlpha=1;					
 								Color tempColor = GameObject.Find("Loading").guiTexture.color;
-								tempColor.a =tempAlpha;
+								tempColor.a = 1;
 								GameObject.Find("Loading").guiTexture.color =tempColor;
 								Application.LoadLevel(1);
 							}else Unlock31();
@@ -294,9 +289,8 @@ public class StartGUI : MonoBehaviour {
 					PlayerPrefs.SetInt("BLevel",levelNum);
 					PlayerPrefs.SetInt("Mode",2);
 					GameObject.Find ("Menu2").SetActiveRecursively(false);
-					float tempAlpha=0.5f;					
 					Color tempColor = GameObject.Find("Loading").guiTexture.color;
-					tempColor.a =tempAlpha;
+					tempColor.a = 0.5f;
 					GameObject.Find("Loading").guiTexture.color =tempColor;
 					Application.LoadLevel(1);
 				}
@@ -311,9 +305,8 @@ public class StartGUI : MonoBehaviour {
 				// B1 to B3 choose a control mode. The chosen button gets blue 0.51 and the others
 				// turn gray. Modes 2 and 3 also fix BPos.
 				if (GameObject.Find ("B1").guiTexture.HitTest(t2)){
-					float tempColor2= 0.51f;
 					Color tempColor = GameObject.Find("B1").guiTexture.color;
-					tempColor.b = tempColor2;				
+					tempColor.b = 0.51f;				
 					GameObject.Find("B1").guiTexture.color =tempColor;
 					GameObject.Find("B2").guiTexture.color = Color.gray;
 					GameObject.Find("B3").guiTexture.color = Color.gray;
@@ -323,9 +316,8 @@ public class StartGUI : MonoBehaviour {
 					SetGUIMenu(3);
 				}
 				if (GameObject.Find ("B2").guiTexture.HitTest(t2)){
-					float tempColor2= 0.51f;
 					Color tempColor = GameObject.Find("B2").guiTexture.color;
-					tempColor.b = tempColor2;				
+					tempColor.b = 0.51f;				
 					GameObject.Find("B2").guiTexture.color =tempColor;
 					GameObject.Find("B1").guiTexture.color = Color.gray;
 					GameObject.Find("B3").guiTexture.color = Color.gray;
@@ -335,9 +327,8 @@ public class StartGUI : MonoBehaviour {
 					SetGUIMenu(3);
 				}
 				if (GameObject.Find ("B3").guiTexture.HitTest(t2)){
-					float tempColor2= 0.51f;
 					Color tempColor = GameObject.Find("B3").guiTexture.color;
-					tempColor.b = tempColor2;				
+					tempColor.b = 0.51f;				
 					GameObject.Find("B3").guiTexture.color =tempColor;
 					GameObject.Find("B2").guiTexture.color = Color.gray;
 					GameObject.Find("B1").guiTexture.color = Color.gray;
@@ -352,9 +343,8 @@ public class StartGUI : MonoBehaviour {
 					if (PlayerPrefs.GetInt("Sound") ==2) {
 						AudioListener.volume=1;						
 						PlayerPrefs.SetInt("Sound", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("SB1").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("SB1").guiTexture.color =tempColor;					
 					} else if (PlayerPrefs.GetInt("Sound") ==1) {
 						AudioListener.volume=0;						
@@ -366,9 +356,8 @@ public class StartGUI : MonoBehaviour {
 				if (GameObject.Find ("XB1").guiTexture.HitTest(t2)){
 					if (PlayerPrefs.GetInt("Explosion") ==2) {						
 						PlayerPrefs.SetInt("Explosion", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("XB1").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("XB1").guiTexture.color =tempColor;					
 					} else if (PlayerPrefs.GetInt("Explosion") ==1) {						
 						PlayerPrefs.SetInt("Explosion", 2);	
@@ -379,9 +368,8 @@ public class StartGUI : MonoBehaviour {
 				if (GameObject.Find ("HB1").guiTexture.HitTest(t2)){
 					if (PlayerPrefs.GetInt("HideA") ==2) {						
 						PlayerPrefs.SetInt("HideA", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("HB1").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("HB1").guiTexture.color =tempColor;					
 					} else if (PlayerPrefs.GetInt("HideA") ==1) {						
 						PlayerPrefs.SetInt("HideA", 2);	
@@ -392,9 +380,8 @@ public class StartGUI : MonoBehaviour {
 				if (GameObject.Find ("HB2").guiTexture.HitTest(t2)){
 					if (PlayerPrefs.GetInt("HideS") ==2) {						
 						PlayerPrefs.SetInt("HideS", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("HB2").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("HB2").guiTexture.color =tempColor;					
 					} else if (PlayerPrefs.GetInt("HideS") ==1) {						
 						PlayerPrefs.SetInt("HideS", 2);	
@@ -405,9 +392,8 @@ public class StartGUI : MonoBehaviour {
 				if (GameObject.Find ("HB3").guiTexture.HitTest(t2)){
 					if (PlayerPrefs.GetInt("HideZ") ==2) {						
 						PlayerPrefs.SetInt("HideZ", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("HB3").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("HB3").guiTexture.color =tempColor;					
 					} else if (PlayerPrefs.GetInt("HideZ") ==1) {						
 						PlayerPrefs.SetInt("HideZ", 2);	
@@ -420,9 +406,8 @@ public class StartGUI : MonoBehaviour {
 				if (PlayerPrefs.GetInt("CMode") == 1){
 					if (GameObject.Find ("B11").guiTexture.HitTest(t2)){
 						PlayerPrefs.SetInt("BPos", 1);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("B11").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("B11").guiTexture.color =tempColor;
 						GameObject.Find("B12").guiTexture.color = Color.gray;
 						GameObject.Find("Arrows").BroadcastMessage("MoveArrows");
@@ -433,9 +418,8 @@ public class StartGUI : MonoBehaviour {
 					}
 					if (GameObject.Find ("B12").guiTexture.HitTest(t2)){
 						PlayerPrefs.SetInt("BPos", 2);	
-						float tempColor2= 0.51f;
 						Color tempColor = GameObject.Find("B12").guiTexture.color;
-						tempColor.b = tempColor2;				
+						tempColor.b = 0.51f;				
 						GameObject.Find("B12").guiTexture.color =tempColor;
 						GameObject.Find("B11").guiTexture.color = Color.gray;
 						GameObject.Find("Arrows").BroadcastMessage("MoveArrows");
@@ -478,9 +462,8 @@ public class StartGUI : MonoBehaviour {
 							PlayerPrefs.SetInt("PLevel",levelNum);		
 							PlayerPrefs.SetInt("Mode",1);
 							GameObject.Find ("Menu6").SetActiveRecursively(false);
-							float tempAlpha=1;					
 							Color tempColor = GameObject.Find("Loading").guiTexture.color;
-							tempColor.a =tempAlpha;
+							tempColor.a = 1;
 							GameObject.Find("Loading").guiTexture.color =tempColor;
 							Application.LoadLevel(1);
 							return;
@@ -586,67 +569,57 @@ public class StartGUI : MonoBehaviour {
 			GameObject.Find ("Menu4").SetActiveRecursively(false);	
 			GameObject.Find ("Menu6").SetActiveRecursively(false);
 			if (PlayerPrefs.GetInt("CMode") == 1){			
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("B1").guiTexture.color;
-				tempColor2.b = tempColor;				
+				tempColor2.b = 0.51f;				
 				GameObject.Find("B1").guiTexture.color =tempColor2;	
 				if (PlayerPrefs.GetInt("BPos") == 1){
-					tempColor= 0.51f;
 					Color tempColor3 = GameObject.Find("B11").guiTexture.color;
-					tempColor3.b = tempColor;
+					tempColor3.b = 0.51f;
 					GameObject.Find("B11").guiTexture.color =tempColor3;					
 				}else GameObject.Find("B11").guiTexture.color = Color.gray;
 				if (PlayerPrefs.GetInt("BPos") == 2){
-					tempColor= 0.51f;
 					Color tempColor3 = GameObject.Find("B12").guiTexture.color;
-					tempColor3.b = tempColor;
+					tempColor3.b = 0.51f;
 					GameObject.Find("B12").guiTexture.color =tempColor3;					
 				}else GameObject.Find("B12").guiTexture.color = Color.gray;			
 			} else GameObject.Find("B1").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("CMode") == 2){
 				
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("B2").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("B2").guiTexture.color =tempColor2;
 				// Modes 2 and 3 hide the B1 button-position group.
 				GameObject.Find("B1Off").SetActiveRecursively(false);
 			} else GameObject.Find("B2").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("CMode") == 3){				
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("B3").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("B3").guiTexture.color =tempColor2;
 				GameObject.Find("B1Off").SetActiveRecursively(false);
 			} else GameObject.Find("B3").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("Sound") == 1){	
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("SB1").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("SB1").guiTexture.color =tempColor2;
 			}else GameObject.Find("SB1").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("Explosion") == 1){	
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("XB1").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("XB1").guiTexture.color =tempColor2;
 			}else GameObject.Find("XB1").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("HideA") == 1){	
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("HB1").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("HB1").guiTexture.color =tempColor2;
 			}else GameObject.Find("HB1").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("HideS") == 1){	
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("HB2").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("HB2").guiTexture.color =tempColor2;
 			}else GameObject.Find("HB2").guiTexture.color = Color.gray;
 			if (PlayerPrefs.GetInt("HideZ") == 1){	
-				float tempColor= 0.51f;
 				Color tempColor2 = GameObject.Find("HB3").guiTexture.color;
-				tempColor2.b = tempColor;
+				tempColor2.b = 0.51f;
 				GameObject.Find("HB3").guiTexture.color =tempColor2;
 			}else GameObject.Find("HB3").guiTexture.color = Color.gray;
 		}
