@@ -42,24 +42,24 @@ public class DownloadScores : UnityEngine.MonoBehaviour
     }
     else
     {
-      string[] levelNames = hs_get.text.Split(new char[]{'?'});
+      string[] prefs = hs_get.text.Split(new char[]{'?'});
       int i = 0;
-      while (i < levelNames.Length - 1)
+      while (i < prefs.Length - 1)
       {
-        string[] tempLN = levelNames[i].Split(new char[]{'/'});
-        if (tempLN[0] == "f")
+        string[] pref = prefs[i].Split(new char[]{'/'});
+        if (pref[0] == "f")
         {
-          PlayerPrefs.SetFloat(tempLN[1], float.Parse(tempLN[2]));
+          PlayerPrefs.SetFloat(pref[1], float.Parse(pref[2]));
         }
 
-        if (tempLN[0] == "i")
+        if (pref[0] == "i")
         {
-          PlayerPrefs.SetInt(tempLN[1], int.Parse(tempLN[2]));
+          PlayerPrefs.SetInt(pref[1], int.Parse(pref[2]));
         }
 
-        if (tempLN[0] == "s")
+        if (pref[0] == "s")
         {
-          PlayerPrefs.SetString(tempLN[1], tempLN[2]);
+          PlayerPrefs.SetString(pref[1], pref[2]);
         }
 
         i++;

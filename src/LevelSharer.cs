@@ -27,15 +27,15 @@ public class LevelSharer : UnityEngine.MonoBehaviour
 
   public virtual IEnumerator Start()
   {
-    WWW hs_get = new UnityEngine.WWW(this.levelsUrl + "levels.txt");
-    yield return hs_get;
-    if (!String.IsNullOrEmpty(hs_get.error))
+    WWW levels_get = new UnityEngine.WWW(this.levelsUrl + "levels.txt");
+    yield return levels_get;
+    if (!String.IsNullOrEmpty(levels_get.error))
     {
-      print("There was an error getting the Levels: " + hs_get.error);
+      print("There was an error getting the Levels: " + levels_get.error);
     }
     else
     {
-      string[] levels = hs_get.text.Split(new char[]{'?'});
+      string[] levels = levels_get.text.Split(new char[]{'?'});
       this.levelCount = levels.Length - 1;
       SizeLevels(this.levelCount + 9);
       int i = 0;
@@ -43,9 +43,9 @@ public class LevelSharer : UnityEngine.MonoBehaviour
       {
         if (i < this.levelCount)
         {
-          string[] tempLN = levels[i].Split(new char[]{'/'});
-          this.levelNames[i] = tempLN[0];
-          this.levelRatings[i] = tempLN[1];
+          string[] level = levels[i].Split(new char[]{'/'});
+          this.levelNames[i] = level[0];
+          this.levelRatings[i] = level[1];
         }
         else
         {
@@ -102,16 +102,16 @@ public class LevelSharer : UnityEngine.MonoBehaviour
 
   public virtual IEnumerator setLevelDetails(string name, int num)
   {
-    WWW hs_get = new UnityEngine.WWW(this.levelsUrl + name + ".txt");
-    yield return hs_get;
-    if (!String.IsNullOrEmpty(hs_get.error))
+    WWW level_get = new UnityEngine.WWW(this.levelsUrl + name + ".txt");
+    yield return level_get;
+    if (!String.IsNullOrEmpty(level_get.error))
     {
-      print("There was an error getting the Level: " + hs_get.error);
+      print("There was an error getting the Level: " + level_get.error);
     }
     else
     {
       PlayerPrefs.SetString("DLevelName", name);
-      PlayerPrefs.SetString("DLevel", hs_get.text);
+      PlayerPrefs.SetString("DLevel", level_get.text);
     }
   }
 }
