@@ -253,11 +253,11 @@ public class StartGUI : MonoBehaviour {
 				// ignored.
 				if (GameObject.Find ("Loading").guiTexture.color.a!=1) {
 					foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-						string t1 = child.name;
+						string childName = child.name;
 						if (child.gameObject.guiTexture.HitTest(t2) && !child.transform.FindChild("Lock(Clone)")){
 							// Level children must end in a two-digit number, since the last two
 							// characters of the name are parsed as the level.
-							int levelNum = int.Parse(t1.Substring(t1.Length-2,2));							
+							int levelNum = int.Parse(childName.Substring(childName.Length-2,2));							
 							PlayerPrefs.SetInt("PLevel",levelNum);		
 							// Level 31 loads only after the code has set Unlock31 to 30; otherwise
 							// the code prompt opens.
@@ -273,7 +273,7 @@ public class StartGUI : MonoBehaviour {
 						// Not an else: the same child is checked again for the lock, and a tap on
 						// it opens the unlock prompt.
 						if (child.gameObject.guiTexture.HitTest(t2) && child.transform.FindChild("Lock(Clone)"))							
-							LevelLocked(int.Parse(t1.Substring(t1.Length-2,2)));
+							LevelLocked(int.Parse(childName.Substring(childName.Length-2,2)));
 					}
 				}
 			}	
@@ -283,9 +283,9 @@ public class StartGUI : MonoBehaviour {
 				SetGUIMenu(0);		
 			else 
 			foreach (Transform child  in GameObject.Find("Slider1").transform) {
-				string t1 = child.name;
+				string childName = child.name;
 				if (child.gameObject.guiTexture.HitTest(t2)){
-					int levelNum = int.Parse(t1.Substring(t1.Length-2,2));
+					int levelNum = int.Parse(childName.Substring(childName.Length-2,2));
 					PlayerPrefs.SetInt("BLevel",levelNum);
 					PlayerPrefs.SetInt("Mode",2);
 					GameObject.Find ("Menu2").SetActiveRecursively(false);
@@ -456,9 +456,9 @@ public class StartGUI : MonoBehaviour {
 			else {
 				for (int i = 0;i<sliderNumber; i++){
 					foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-						string t1 = child.name;
+						string childName = child.name;
 						if (child.gameObject.guiTexture.HitTest(t2) && !child.transform.FindChild("Lock(Clone)")){
-							int levelNum = int.Parse(t1.Substring(t1.Length-2,2));							
+							int levelNum = int.Parse(childName.Substring(childName.Length-2,2));							
 							PlayerPrefs.SetInt("PLevel",levelNum);		
 							PlayerPrefs.SetInt("Mode",1);
 							GameObject.Find ("Menu6").SetActiveRecursively(false);
@@ -470,7 +470,7 @@ public class StartGUI : MonoBehaviour {
 						}
 						if (child.gameObject.guiTexture.HitTest(t2) 
 						&& child.transform.FindChild("Lock(Clone)"))						
-						LevelLocked(int.Parse(t1.Substring(t1.Length-2,2)));
+						LevelLocked(int.Parse(childName.Substring(childName.Length-2,2)));
 					}
 				}	
 			}			
@@ -525,9 +525,9 @@ public class StartGUI : MonoBehaviour {
 			bool locked = false;
 			for (int i = 0;i<sliderNumber; i++){
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {
-					string t1 = child.name;									
+					string childName = child.name;									
 					foreach (Transform marker  in child) if (marker.name.EndsWith("(Clone)")) Destroy(marker.gameObject);
-						int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
+						int levelNum = int.Parse(childName.Substring(childName.Length-2,2));					
 						int medalLevel =PlayerPrefs.GetInt("Level"+levelNum.ToString()+"Medal");			
 						// Medal values 1 to 3 choose the prefab. Any other positive value leaves
 						// go null and throws.
@@ -641,9 +641,9 @@ public class StartGUI : MonoBehaviour {
 			// the medal keys prefixed "Pro".
 			for (int i = 0;i<sliderNumberPro; i++){								
 				foreach (Transform child  in GameObject.Find("Slider"+(i+1).ToString()).transform ) {					
-					string t1 = child.name;
+					string childName = child.name;
 					foreach (Transform marker  in child) if (marker.name.EndsWith("(Clone)")) Destroy(marker.gameObject);
-					int levelNum = int.Parse(t1.Substring(t1.Length-2,2));					
+					int levelNum = int.Parse(childName.Substring(childName.Length-2,2));					
 					int medalLevel =PlayerPrefs.GetInt("ProLevel"+levelNum.ToString()+"Medal");					
 					if (medalLevel>0) {
 						GameObject go=null;
