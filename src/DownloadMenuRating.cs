@@ -54,8 +54,4 @@ public class DownloadMenuRating : UnityEngine.MonoBehaviour
     guiText.text = "";
     this.levelSet = false;
   }
-
-  public virtual void Main()
-  {
-  }
 }

@@ -130,8 +130,4 @@ public class DownloadMenuText : UnityEngine.MonoBehaviour
       this.touchTap = true;
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

@@ -69,8 +69,4 @@ public class DownloadScores : UnityEngine.MonoBehaviour
       gui2.text = "Successfully";
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

@@ -74,8 +74,4 @@ public class EngineSound : UnityEngine.MonoBehaviour
       audio.loop = true;
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

@@ -28,8 +28,4 @@ public class FirstStart2 : UnityEngine.MonoBehaviour
       PlayerPrefs.SetInt("Tablet", 0);
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

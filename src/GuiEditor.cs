@@ -72,8 +72,4 @@ public class GuiEditor : UnityEngine.MonoBehaviour
     y = ray.direction.x;
     gui.text = "x0= " + x.ToString("F2") + ", y0= " + y.ToString("F2");
   }
-
-  public virtual void Main()
-  {
-  }
 }

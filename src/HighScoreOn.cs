@@ -39,8 +39,4 @@ public class HighScoreOn : UnityEngine.MonoBehaviour
       guiTexture.color = color;
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

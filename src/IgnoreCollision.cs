@@ -6,7 +6,4 @@ public class IgnoreCollision : UnityEngine.MonoBehaviour
 {
   public UnityEngine.GameObject wheel;
   public virtual void Start() => Physics.IgnoreCollision(wheel.collider, collider, true);
-  public virtual void Main()
-  {
-  }
 }

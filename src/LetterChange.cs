@@ -17,8 +17,4 @@ public class LetterChange : UnityEngine.MonoBehaviour
   public virtual void Update()
   {
   }
-
-  public virtual void Main()
-  {
-  }
 }
