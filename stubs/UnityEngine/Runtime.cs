@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityScript and Boo runtime helpers that the converted scripts call.
+// Stand-in for the Unity engine's UnityScript and Boo runtime helpers that the scripts call.
 using System;
 using System.Globalization;
 
